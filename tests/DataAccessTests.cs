@@ -19,7 +19,7 @@ public class DataAccessTests
     [Fact]
     public void GetDataReadsTheMatchingRow()
     {
-        MakeDatabase("Read", "INSERT INTO UserSecurity VALUES ('admin','secret',1),('sam','pw',2)");
+        MakeDatabase("Read", LoginTests.Users);
         var dt = new DataAccess().GetData("SELECT * FROM UserSecurity WHERE USERNAME = 'sam'", "UserSecurity").Tables[0];
         Assert.Single(dt.Rows);
         Assert.Equal("pw", dt.Rows[0]["PASSWORD"]);
