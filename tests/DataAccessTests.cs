@@ -20,7 +20,9 @@ public class DataAccessTests
     public void GetDataReadsTheMatchingRow()
     {
         MakeDatabase("Read", LoginTests.Users);
-        var dt = new DataAccess().GetData("SELECT * FROM UserSecurity WHERE USERNAME = 'sam'", "UserSecurity").Tables[0];
+        var Access = new DataAccess();
+        Access.GetData("SELECT * FROM UserSecurity WHERE USERNAME = 'sam'", "UserSecurity");
+        var dt = Access.GetData("SELECT * FROM UserSecurity WHERE USERNAME = 'sam'", "UserSecurity").Tables[0];
         Assert.Single(dt.Rows);
         Assert.Equal("pw", dt.Rows[0]["PASSWORD"]);
     }

@@ -25,6 +25,7 @@ namespace DalvaTor
         {
             try
             {
+                ds = new DataSet();
                 Con = new OleDbConnection(ConnectionString());
                 HandlesConnection(Con);
                 OleDbDataAdapter sda = new OleDbDataAdapter(CommandObject(sqlQuery, Con));
